@@ -1,0 +1,6 @@
+namespace Text2PDF.EMRServiceEX.SELLAVIK {
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.18408")]
+    public delegate void UploadEMRFileCompletedEventHandler(object sender, UploadEMRFileCompletedEventArgs e);
+}
