@@ -63,9 +63,9 @@ namespace Text2PDF.Tests
             }
         }
 
-        public int Text2PDF(params string[] args) => Run("mono", Dir, Prepend(Path.Combine(StartupPath, "Text2PDF.exe"), args)).ExitCode;
+        public int Text2PDF(params string[] args) => Run("mono", Dir, [Path.Combine(StartupPath, "Text2PDF.exe"), .. args]).ExitCode;
 
-        public int Converter(params string[] args) => Run("mono", Dir, Prepend(Path.Combine(Root, "TextToPdfConverter", "bin", Configuration, "net48", "TextToPdfConverter.exe"), args)).ExitCode;
+        public int Converter(params string[] args) => Run("mono", Dir, [Path.Combine(Root, "TextToPdfConverter", "bin", Configuration, "net48", "TextToPdfConverter.exe"), .. args]).ExitCode;
 
         /// <summary>What a poppler tool (pdftotext, pdfinfo, pdffonts, pdfimages) prints of a PDF.</summary>
         public static string Poppler(string tool, params string[] args)
@@ -74,14 +74,6 @@ namespace Text2PDF.Tests
             string output = process.StandardOutput.ReadToEnd();
             process.WaitForExit();
             return output;
-        }
-
-        static string[] Prepend(string first, string[] rest)
-        {
-            string[] all = new string[rest.Length + 1];
-            all[0] = first;
-            rest.CopyTo(all, 1);
-            return all;
         }
 
         public static Process Run(string program, string dir, string[] args, bool readOutput = false)
