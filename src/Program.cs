@@ -82,10 +82,10 @@ namespace Text2PDF
                     else
                     {
                         MessageBox.Show("不支援 【" + Path.GetExtension(ExistFileName.ToUpper().ToString()) + " 】的檔案格式!!!");
-                        // Application.Exit does not stop Main here. Execution goes on with an
-                        // empty Base64Code, so an upload can still be tried and would come back as
-                        // result 1.
+                        // Application.Exit does not stop Main here, so Main returns itself:
+                        // nothing is uploaded or logged for this file.
                         Application.Exit();
+                        return exitCode;
                     }
                     //指定自動上傳檔案至EMRServiceEX_Service1
                     if (args[1].ToString() == "1")
@@ -394,13 +394,12 @@ values
             iTextSharp.text.Font FontChinese = new iTextSharp.text.Font(baseFont, 10);
             iTextSharp.text.Font FontHead = new iTextSharp.text.Font(baseFont, 10, iTextSharp.text.Font.NORMAL, new iTextSharp.text.BaseColor(0, 0, 0));
             iTextSharp.text.Font Bol_FontHead = new iTextSharp.text.Font(baseFont, 10, iTextSharp.text.Font.ITALIC, iTextSharp.text.BaseColor.BLACK);
-            StreamReader sr = new StreamReader(ConvertFilePath.ToString(), System.Text.Encoding.Default);
+            StreamReader sr = new StreamReader(ConvertFilePath.ToString(), System.Text.Encoding.UTF8);
             string line = "";
             while (!sr.EndOfStream)
             {
                 // Each source line is followed by a blank line, so the PDF is double spaced.
-                // Encoding.Default is the system ANSI code page, even though the argument notes
-                // above ask for UTF-8 text.
+                // The text is read as UTF-8, as the argument notes above ask.
                 line += sr.ReadLine() + "\r\n\r\n";
             }
             sr.Close();
@@ -416,8 +415,8 @@ values
         /// <param name="ConvertFilePath">檔案來源路徑(含BMP檔案名稱)</param>
         public static string BmpConvert2PDF(string ConvertFilePath)
         {
-            // Writes into the PDF folder without creating it. Only the text path creates that
-            // folder, so a first run with a BMP needs the folder to exist already.
+            // Creates the PDF folder first, as the text path does, for a first run with a BMP.
+            Directory.CreateDirectory(Application.StartupPath + "\\PDF");
             string NewFileName = Application.StartupPath + "\\PDF\\" + Path.GetFileNameWithoutExtension(ConvertFilePath.ToString()) + ".pdf";
             System.Drawing.Image image = System.Drawing.Image.FromFile(ConvertFilePath);
 
@@ -434,6 +433,7 @@ values
             jpg.ScaleAbsoluteHeight(document.PageSize.Height); // 自动适合高度
             jpg.ScaleAbsoluteWidth(document.PageSize.Width);// 自动适合宽度
             document.Add(jpg);
+            image.Dispose();
 
             document.Close();
             return NewFileName.ToString();
@@ -449,6 +449,7 @@ values
             Document document = new Document(PageSize.A4);
             try
             {
+                Directory.CreateDirectory(Application.StartupPath + "\\PDF");
                 PdfWriter.GetInstance(document, new FileStream(NewFileName, FileMode.Create));
                 document.Open();
                 //這裡設定設Body
@@ -476,7 +477,8 @@ values
             }
             catch (System.Exception ex)
             {
-                document.Dispose();
+                // Closing a document that got no page throws "The document has no pages".
+                try { document.Dispose(); } catch (IOException) { }
                 MessageBox.Show(ex.Message.ToString());
                 return "error";
             }
@@ -486,7 +488,7 @@ values
         /// <summary>
         /// Collects BmpPrefixName0.bmp, BmpPrefixName1.bmp and so on from the startup folder,
         /// stopping at the first missing index. If files 0, 1 and 3 exist, only 0 and 1 are merged.
-        /// The source bitmaps are deleted afterwards even when the merge returned "error".
+        /// The source bitmaps are deleted afterwards, unless the merge returned "error".
         /// </summary>
         public static string mergeBmp2PDF(string BmpPrefixName)
         {
@@ -512,10 +514,11 @@ values
                 //開始進行合併轉換
                 New_PDF_File_Name = BmpConvert2PDF(BmpKeyName, Application.StartupPath + "\\PDF\\" + Path.GetFileNameWithoutExtension(BmpPrefixName) + ".pdf");
                 //重新清除BMP檔案
-                for (int i = 0; i < BmpIndex; i++)
-                {
-                    if (File.Exists(BmpKeyName[i])) File.Delete(BmpKeyName[i]);
-                }
+                if (New_PDF_File_Name != "error")
+                    for (int i = 0; i < BmpIndex; i++)
+                    {
+                        if (File.Exists(BmpKeyName[i])) File.Delete(BmpKeyName[i]);
+                    }
             }
             return New_PDF_File_Name;
         }
@@ -528,9 +531,10 @@ values
         /// <param name="outMergeFile">合併後的PDF檔名</param>
         public static void mergePDFFiles(string[] fileList, string outMergeFile)
         {
-            // This first reader is replaced in the loop without being closed. An empty fileList
-            // throws at index 0.
+            // This first reader is closed at once, as the loop opens each file again. An empty
+            // fileList throws at index 0.
             PdfReader reader = new PdfReader(fileList[0]);
+            reader.Close();
             Document document = new Document();
             PdfWriter writer = PdfWriter.GetInstance(document, new FileStream(outMergeFile, FileMode.Create));
             document.Open();
@@ -576,12 +580,11 @@ values
             endpattern = "</" + tag + ">";
             startIndex = xml.IndexOf(startpattern);
             endIndex = xml.IndexOf(endpattern);
-            // Finds only the first open and first close tag, no XML parsing. If the tag is
-            // missing, IndexOf gives -1 and Substring throws, so every log insert above needs
-            // RequestDocRoot, RequestUser and RequestDocType present in args[4]. Example: tag
-            // "RequestUser" in "<RequestUser>A1</RequestUser>" gives start 0+13, length 15-13 = 2,
-            // result "A1".
-            response = xml.Substring(startIndex + startpattern.Length, endIndex - (startIndex + startpattern.Length));
+            // Finds only the first open and first close tag, no XML parsing. A missing tag, or a
+            // close tag before the open tag, gives "". Example: tag "RequestUser" in
+            // "<RequestUser>A1</RequestUser>" gives start 0+13, length 15-13 = 2, result "A1".
+            if (startIndex >= 0 && endIndex >= startIndex + startpattern.Length)
+                response = xml.Substring(startIndex + startpattern.Length, endIndex - (startIndex + startpattern.Length));
             return response;
         }
 
@@ -621,6 +624,7 @@ values
                 // One Read call is assumed to fill the whole buffer. Files of 2 GB or more
                 // overflow Convert.ToInt32.
                 fs.Read(bytes, 0, Convert.ToInt32(fs.Length));
+                fs.Close();
                 // InsertLineBreaks wraps the output every 76 characters.
                 pdf_base64 = Convert.ToBase64String(bytes, Base64FormattingOptions.InsertLineBreaks);
             }

@@ -68,6 +68,10 @@ namespace Text2PDF.Tests
             Assert.Equal(0, user.Converter("in.txt", "out.pdf"));
 
             Assert.Matches(@"^Event Log\n+first line\nsecond line\n", User.Poppler("pdftotext", "-layout", Path.Combine(user.Dir, "out.pdf"), "-"));
+
+            byte[] pdf = File.ReadAllBytes(Path.Combine(user.Dir, "out.pdf"));
+            Assert.Equal(1, user.Converter("missing.txt", "out.pdf"));
+            Assert.Equal(pdf, File.ReadAllBytes(Path.Combine(user.Dir, "out.pdf")));
         }
     }
 }

@@ -57,11 +57,15 @@ namespace Text2PDF.Tests
         {
             user.Write("doc.pdf", "%PDF-1.4\n%%EOF\n");
             using (new User.Service())
+            {
                 Assert.Equal(Uploaded, user.Text2PDF("doc.pdf", "1", "0", "VALBETRA", User.Order, "1"));
+                Assert.Equal(3, user.Text2PDF("doc.pdf", "1", "0", "VALBETRA", User.Order.Replace("<RequestDocType>OPD</RequestDocType>", ""), "1"));
+            }
 
             Assert.Matches(@"^insert into use_opd_log[^;]*values\s*\('A123', 'R', [^;]*'U01', [^;]*'Text2PDF-1.0.0.3', '<Request>[^;]*', '檔案上傳成功!!', [^;]*\n;\n"
                 + @"update emr_pdf_log set reupld_flag='Y'[^;]*where fee_no='A123' and doctype='OPD' and reupld_flag='N' and status<>'-1'\n;\n"
-                + @"insert into emr_pdf_log[^;]*values\s*\('A123', 'R', [^;]*'U01', [^;]*'檔案上傳成功!!', 'OPD', '-1', '<Request>",
+                + @"insert into emr_pdf_log[^;]*values\s*\('A123', 'R', [^;]*'U01', [^;]*'檔案上傳成功!!', 'OPD', '-1', '<Request>[^;]*\n;\n"
+                + @"(.*\n)*insert into emr_pdf_log[^;]*'指令檔格式不符[^;]*', '', '3', '<Request>",
                 File.ReadAllText(Path.Combine(user.Dir, "EMRLOG_V.sql")));
         }
     }

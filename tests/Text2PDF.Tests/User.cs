@@ -79,6 +79,8 @@ namespace Text2PDF.Tests
         public static Process Run(string program, string dir, string[] args, bool readOutput = false)
         {
             ProcessStartInfo start = new ProcessStartInfo(program) { WorkingDirectory = dir, RedirectStandardOutput = readOutput };
+            // Not a UTF-8 locale, as a Windows machine's ANSI code page is not.
+            start.Environment["LC_ALL"] = "C";
             foreach (string arg in args) start.ArgumentList.Add(arg);
             Process process = Process.Start(start);
             if (!readOutput) Assert.True(process.WaitForExit(60000), program + " did not end");
