@@ -114,11 +114,11 @@ namespace Text2PDF
                                     }
                                        break;
                                case "SELLAVIK":
-                                    Text2PDF.EMRServiceEX.SELLAVIK.Service1 _service1_WFHglf = new Text2PDF.EMRServiceEX.SELLAVIK.Service1();
-                                    _service1_WFHglf.Timeout = 10000;
+                                    Text2PDF.EMRServiceEX.SELLAVIK.Service1 _service1_SELLAVIK = new Text2PDF.EMRServiceEX.SELLAVIK.Service1();
+                                    _service1_SELLAVIK.Timeout = 10000;
                                     try
                                     {
-                                        UploadResult = _service1_WFHglf.UploadEMRFile(args[4].ToString(), Base64Code);
+                                        UploadResult = _service1_SELLAVIK.UploadEMRFile(args[4].ToString(), Base64Code);
                                     }
                                     catch
                                     {
@@ -126,11 +126,11 @@ namespace Text2PDF
                                     }
                                        break;
                                case "SELTADEX":
-                                    Text2PDF.EMRServiceEX.SELTADEX.Service1 _service1_SHHghf = new Text2PDF.EMRServiceEX.SELTADEX.Service1();
-                                    _service1_SHHghf.Timeout = 10000;
+                                    Text2PDF.EMRServiceEX.SELTADEX.Service1 _service1_SELTADEX = new Text2PDF.EMRServiceEX.SELTADEX.Service1();
+                                    _service1_SELTADEX.Timeout = 10000;
                                     try
                                     {
-                                        UploadResult = _service1_SHHghf.UploadEMRFile(args[4].ToString(), Base64Code);
+                                        UploadResult = _service1_SELTADEX.UploadEMRFile(args[4].ToString(), Base64Code);
                                     }
                                     catch
                                     {
@@ -262,11 +262,11 @@ values
                                             }
                                             break;
                                         case "SELLAVIK":
-                                            Text2PDF.EMRServiceEX.SELLAVIK.Service1 _service1_WFHglf = new Text2PDF.EMRServiceEX.SELLAVIK.Service1();
-                                            _service1_WFHglf.Timeout = 10000;
+                                            Text2PDF.EMRServiceEX.SELLAVIK.Service1 _service1_SELLAVIK = new Text2PDF.EMRServiceEX.SELLAVIK.Service1();
+                                            _service1_SELLAVIK.Timeout = 10000;
                                             try
                                             {
-                                                UploadResult = _service1_WFHglf.UploadEMRFile(args[4].ToString(), Base64Code);
+                                                UploadResult = _service1_SELLAVIK.UploadEMRFile(args[4].ToString(), Base64Code);
                                             }
                                             catch
                                             {
@@ -274,11 +274,11 @@ values
                                             }
                                             break;
                                         case "SELTADEX":
-                                            Text2PDF.EMRServiceEX.SELTADEX.Service1 _service1_SHHghf = new Text2PDF.EMRServiceEX.SELTADEX.Service1();
-                                            _service1_SHHghf.Timeout = 10000;
+                                            Text2PDF.EMRServiceEX.SELTADEX.Service1 _service1_SELTADEX = new Text2PDF.EMRServiceEX.SELTADEX.Service1();
+                                            _service1_SELTADEX.Timeout = 10000;
                                             try
                                             {
-                                                UploadResult = _service1_SHHghf.UploadEMRFile(args[4].ToString(), Base64Code);
+                                                UploadResult = _service1_SELTADEX.UploadEMRFile(args[4].ToString(), Base64Code);
                                             }
                                             catch
                                             {
