@@ -93,11 +93,11 @@ namespace Text2PDF
                         UploadResult = 0;
                         if (!string.IsNullOrEmpty(args[3]) && !string.IsNullOrEmpty(args[4]))
                         {
-                           string country = args[3].ToString().ToUpper();
+                           string siteCode = args[3].ToString().ToUpper();
                            // An unknown site code calls no service, leaving UploadResult 0, which
                            // has no message case. Message then stays "" and an empty message box
                            // or log text results.
-                           switch (country)
+                           switch (siteCode)
                            {
                                case "VALBETRA":
                                     Text2PDF.EMRServiceEX.VALBETRA.Service1 _service1_VALBETRA = new Text2PDF.EMRServiceEX.VALBETRA.Service1();
@@ -174,8 +174,8 @@ namespace Text2PDF
                                 {
                                     Conn db = new Conn();
                                     // The connection key is the first letter of the site code,
-                                    // e.g. "VALBETRA" gives "D".
-                                    db.DBOracleConnection(country.Substring(0, 1));
+                                    // e.g. "VALBETRA" gives "V".
+                                    db.DBOracleConnection(siteCode.Substring(0, 1));
                                     // upd_date stores the year counted from 1912: sysdate as
                                     // YYYYMMDD minus 19110000. For example, 20240305 - 19110000 =
                                     // 1130305. Every text value goes through SqlText so a single
@@ -215,7 +215,7 @@ values
                 else
                 {
                     //檔名預設為空白字元(未合併無檔案則回傳空白)
-                    string Base64Code2 = "";
+                    string MergedPdfFileName = "";
                     //指令報回傳預設為0 (正常檔案送出)
                     exitCode = 0;
                     //取得檔案名稱(不包含副檔名)
@@ -224,30 +224,30 @@ values
                     if (Path.GetExtension(ExistFileName.ToUpper()) == ".BMP")
                     {
                         //進行合併編號檔轉換，PDF路徑與合併後的Base64Code
-                        Base64Code2 = mergeBmp2PDF(ExistFileName.ToString());
+                        MergedPdfFileName = mergeBmp2PDF(ExistFileName.ToString());
                         // mergeBmp2PDF returns "" when no numbered file exists and "error" when
                         // the merge threw. Any other value is the PDF path.
-                        if (Base64Code2 == "")
+                        if (MergedPdfFileName == "")
                         {
                             if (args[2].ToString() == "1")
                                 MessageBox.Show("沒有找到合併的多個檔案");
                         }
-                        else if (Base64Code2 == "error")
+                        else if (MergedPdfFileName == "error")
                         {
                             if (args[2].ToString() == "1")
                                 MessageBox.Show("多檔合併程序失敗");
                         }
                         else
                         {
-                            Base64Code = PDFConvertToBase64Code(Base64Code2);
+                            Base64Code = PDFConvertToBase64Code(MergedPdfFileName);
                             //指定自動上傳檔案至EMRServiceEX_Service1
                             if (args[1].ToString() == "1")
                             {
                                 UploadResult = 0;
                                 if (!string.IsNullOrEmpty(args[3]) && !string.IsNullOrEmpty(args[4]))
                                 {
-                                    string country = args[3].ToString().ToUpper();
-                                    switch (country)
+                                    string siteCode = args[3].ToString().ToUpper();
+                                    switch (siteCode)
                                     {
                                         case "VALBETRA":
                                             Text2PDF.EMRServiceEX.VALBETRA.Service1 _service1_VALBETRA = new Text2PDF.EMRServiceEX.VALBETRA.Service1();
@@ -322,7 +322,7 @@ values
                                         {
 
                                             Conn db = new Conn();
-                                            db.DBOracleConnection(country.Substring(0, 1));
+                                            db.DBOracleConnection(siteCode.Substring(0, 1));
                                             db.OraExecSql(@"insert into use_opd_log
   (fee_no, source_type, computer_name, computer_ip, upd_oper, upd_date, upd_time, version, column1, column2, column3, column4, column5, column6)
   values
@@ -442,9 +442,9 @@ values
         /// <summary>
         /// 多筆檔案 (.BMP) 轉成 PDF 單一檔案
         /// </summary>
-        public static string BmpConvert2PDF(string[] ConvertFilePath, string NewCFP)
+        public static string BmpConvert2PDF(string[] ConvertFilePath, string NewPdfPath)
         {           
-            string NewFileName = Application.StartupPath + "\\PDF\\" + Path.GetFileNameWithoutExtension(NewCFP.ToString()) + ".pdf";
+            string NewFileName = Application.StartupPath + "\\PDF\\" + Path.GetFileNameWithoutExtension(NewPdfPath.ToString()) + ".pdf";
             //多筆檔案 (.BMP) 轉PDF
             Document document = new Document(PageSize.A4);
             try
