@@ -19,7 +19,6 @@ namespace Text2PDF
         /// Written to the version column of both log tables.
         /// </summary>
         private static string ver = "Text2PDF-1.0.0.3";
-        private static string test_str = "";
         
         /// <summary>
         /// Exit code is the upload result: -1 uploaded, 1 no data, 2 body format wrong, 3 command
@@ -378,22 +377,18 @@ values
         /// </summary>
         public static string TextConvert2PDF(string ConvertFilePath)
         {
-            bool exist_dir = false;
-            exist_dir = Directory.Exists(Application.StartupPath + "\\\\PDF");
-            if (!exist_dir)
+            if (!Directory.Exists(Application.StartupPath + "\\\\PDF"))
             {
                 Directory.CreateDirectory(Application.StartupPath + "\\\\PDF");
             }
             //轉換文件為A4格式
             iTextSharp.text.Document doc = new iTextSharp.text.Document(PageSize.A4, 50, 50, 50, 50);
             string NewFileName = Application.StartupPath + "\\PDF\\" + Path.GetFileNameWithoutExtension(ConvertFilePath.ToString()) + ".pdf";
-            PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(NewFileName.ToString(), FileMode.Create));
+            PdfWriter.GetInstance(doc, new FileStream(NewFileName.ToString(), FileMode.Create));
             // The Kaiti font file must exist at this fixed path. IDENTITY_H allows Chinese glyphs
             // to be encoded.
             BaseFont baseFont = BaseFont.CreateFont("C:\\WINDOWS\\Fonts\\kaiu.ttf", BaseFont.IDENTITY_H, false);
-            iTextSharp.text.Font FontChinese = new iTextSharp.text.Font(baseFont, 10);
-            iTextSharp.text.Font FontHead = new iTextSharp.text.Font(baseFont, 10, iTextSharp.text.Font.NORMAL, new iTextSharp.text.BaseColor(0, 0, 0));
-            iTextSharp.text.Font Bol_FontHead = new iTextSharp.text.Font(baseFont, 10, iTextSharp.text.Font.ITALIC, iTextSharp.text.BaseColor.BLACK);
+            iTextSharp.text.Font FontHead = new iTextSharp.text.Font(baseFont, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK);
             StreamReader sr = new StreamReader(ConvertFilePath.ToString(), System.Text.Encoding.UTF8);
             string line = "";
             while (!sr.EndOfStream)

@@ -33,7 +33,7 @@ namespace iTextSharp.text
 
         internal readonly Lgpl::iTextSharp.text.BaseColor Inner;
 
-        public BaseColor(int red, int green, int blue)
+        private BaseColor(int red, int green, int blue)
         {
             Inner = new Lgpl::iTextSharp.text.BaseColor(red, green, blue);
         }
@@ -42,14 +42,8 @@ namespace iTextSharp.text
     public class Font
     {
         public const int NORMAL = Lgpl::iTextSharp.text.Font.NORMAL;
-        public const int ITALIC = Lgpl::iTextSharp.text.Font.ITALIC;
 
         internal readonly Lgpl::iTextSharp.text.Font Inner;
-
-        public Font(pdf.BaseFont baseFont, float size)
-        {
-            Inner = new Lgpl::iTextSharp.text.Font(baseFont.Inner, size);
-        }
 
         public Font(pdf.BaseFont baseFont, float size, int style, BaseColor color)
         {
